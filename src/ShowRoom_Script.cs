@@ -1,0 +1,230 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Shows one vehicle at a time with its price and lock state, and saves the shown index as TRUCKNO
+/// for the play scene.
+/// </summary>
+public class ShowRoom_Script : MonoBehaviour {
+	
+	//Array of Vehicles to show in the Selection panel
+	public GameObject[] Trucks;
+	
+	//Park location for the first vehicle
+	public Transform ShowRoom;
+	
+	//prices of the respective vehicles
+	public int[] price;
+	
+	//values for vechicles
+	public int[] amunation;
+	
+	//prefix for car id on which is bought
+	string strBgt = "bought";
+	
+	
+	//Lock Button
+	public GameObject LockButton;
+	
+	//Play Button
+	public GameObject PlayButton;
+	
+	//Vehicle Price
+	public Text TankPrice;
+	
+	//define the length of the akays
+	int i;
+	
+	//use as an index for arra to show the i-th vehicle in the Selection panel
+	int j;
+	
+	//The active vehicle
+	GameObject go;
+	
+	
+	//Warrning on COINS that User that faild to buy
+	public GameObject warrningPanel;
+	
+	//Sliders panel gameobject
+	public Slider[] threeSliders;
+	
+	
+	
+	void OnEnable()
+	{
+		
+		strBgt = "bought";
+		
+		
+		// Caches the vehicle count; price needs at least this many entries.
+		i = Trucks.Length;
+		
+		j = -1; //because when it starts it increments then show 0th appears
+		
+		
+		
+		NextButton ();  //to call the gameobject at zero position in the game scene
+		
+	}
+	
+	//When pressig the next Gameobject in Play Scene
+	public void NextButton()
+	{
+		removeTank ();
+		j = j + 1;
+		
+		// Wraps past the last vehicle back to 0. PreviosButton wraps -1 to the last vehicle.
+		if(j == i)
+		{
+			j = 0;
+		}
+		
+		
+		// Give the price of Gameobject at j
+		TankPrice.text = "Unlock this Vehicle for " + price [j];
+		
+		
+		//check if locked or not
+		if (isLock () == true)
+		{
+			
+			PlayButton.SetActive (false);
+			
+			//Lock Button Activated
+			LockButton.SetActive (true);
+			
+		}
+		else
+		{
+			
+			PlayButton.SetActive (true);
+			
+			LockButton.SetActive (false);
+		}
+		
+		
+		foreach(GameObject t in Trucks)
+		{
+			t.SetActive(false);
+		}
+		
+		
+		Trucks [j].SetActive (true);
+		
+		
+		//saving the Gameobject at j in playerspref so that will be load at the game scene
+		PlayerPrefs.SetInt("TRUCKNO",j);
+		
+	}
+	
+	// Previous Gameobject in Play Scene
+	public void PreviosButton()
+	{
+		removeTank ();
+		j = j - 1;
+		
+		if(j == -1)
+		{
+			j = i -1;
+		}
+		
+		
+		// Give the price of Gameobject at j
+		TankPrice.text = "Unlock this Vehicle for " + price [j];
+		
+		
+		//check if locked or not
+		if (isLock () == true) 
+		{
+			
+			PlayButton.SetActive (false);
+			
+			//Lock Button Activated
+			LockButton.SetActive (true);
+			
+		}
+		else
+		{
+			
+			PlayButton.SetActive (true);
+			
+			LockButton.SetActive (false);
+		}
+		
+		
+		foreach(GameObject t in Trucks)
+		{
+			t.SetActive(false);
+		}
+		
+		
+		Trucks [j].SetActive (true);
+		
+		
+		//saving the Gameobject at j in playerspref so that will be load at the game scene
+		PlayerPrefs.SetInt("TRUCKNO",j);
+		
+		
+	}
+	
+	public void buyButton()
+	{
+		
+		int a = PlayerPrefs.GetInt ("COINS");
+		
+		// Buys only when the saved coins cover the price. E.g. 1000 coins and a price of 600
+		// leaves 400 and sets bought+j to 1.
+		if (a >= price [j])
+        {
+			a -= price [j];
+			PlayerPrefs.SetInt ("COINS", a);
+			string str1 = strBgt + j;
+			PlayerPrefs.SetInt (str1, 1);
+			
+			PlayButton.SetActive (true);
+			LockButton.SetActive (false);
+		}
+        else
+        {
+			//Activate Warrning Panel
+			warrningPanel.SetActive (true);
+		}
+		
+	}
+	
+	//for unlocking
+	bool isLock()
+	{
+		// A vehicle counts as bought when the key bought+j exists, e.g. "bought2"; the stored
+		// value is not read.
+		string str1 = strBgt + j;
+		
+		if (PlayerPrefs.HasKey(str1))
+        {
+			return false;
+		}
+		
+		return true;
+	}
+	
+	//removing Tank
+	void removeTank()
+	{
+		
+		Destroy (go);
+		
+	}
+	
+	//to remove Tank
+	void OnDisable()
+	{
+		
+		removeTank();
+		
+	}
+	
+	
+	
+	
+}
