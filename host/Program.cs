@@ -87,9 +87,9 @@ public static class Program {
 	// The vehicle's carbody enters a trigger: the checkpoint trigger (driving there) or the zone under the track.
 	static void Hit (GameObject trigger, bool falling) {
 		var player = GameObject.FindGameObjectWithTag ("Player");
-		if (player == null || trigger == null || !trigger.activeSelf || player.GetComponent<Rigidbody> ().isKinematic) return;
-		var to = trigger.transform.position;
-		player.transform.position = falling ? new Vector3 (player.transform.position.x, -30, player.transform.position.z) : to;
+		if (player == null || trigger == null || player.GetComponent<Rigidbody> ().isKinematic) return;
+		var at = player.transform.position;
+		player.transform.position = falling ? new Vector3 (at.x, -30, at.z) : trigger.transform.position;
 		trigger.SendMessage ("OnTriggerEnter", carbody);
 	}
 
