@@ -257,7 +257,6 @@ namespace UnityEngine.SceneManagement {
 			if (name == null) return;
 			current = name;
 			GameObject.scene.Clear ();
-			MonoBehaviour.routines.Clear ();
 			loading = true;
 			scenes [name] ();
 			loading = false;
