@@ -96,8 +96,9 @@ public class LevelGeneric_Script : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(camLookAt.enabled)
+		if(camLookAt.enabled && !gameOver)
         {
+			gameOver = true;
 			StartCoroutine(FallOver());
 		}
 		

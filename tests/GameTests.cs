@@ -120,6 +120,7 @@ public class GameTests {
 		Assert.Contains ("FallCamera@225", Play ("fall"));
 		Assert.Contains ("Vehicle0(Clone)", Play ("wait 2.9"));
 		Assert.StartsWith ("Play Scene: LostPanel Checkpoint0 VehicleCamera Arrow@0", Play ("wait 0.2"));
+		Assert.StartsWith ("Play Scene: LostPanel", Play ("wait 30"));
 	}
 
 	[Fact]
