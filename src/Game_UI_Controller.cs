@@ -12,7 +12,7 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class Game_UI_Controller : MonoBehaviour {
 
-	GameObject plyr;
+	GameObject player;
 	GameObject levelScript;
 	bool gameOver;
 	public GameObject[] panels; // 0 = in game, 1 = time over, 2 = won, 3 = lost, 4 = pause
@@ -37,9 +37,7 @@ public class Game_UI_Controller : MonoBehaviour {
 		panels[1].SetActive (false);
 		panels[3].SetActive (false);
 		coinsText.text = "You Earned " + coins + " Coins";
-		int c = PlayerPrefs.GetInt ("COINS");
-		c += coins;
-		PlayerPrefs.SetInt ("COINS", c);
+		PlayerPrefs.SetInt ("COINS", PlayerPrefs.GetInt ("COINS") + coins);
 	}
 
 	public void FellOff()
@@ -76,8 +74,8 @@ public class Game_UI_Controller : MonoBehaviour {
 	/// </summary>
 	public void pauseGame (){ // pause button
     GameObject.Find ("Ads").SendMessage ("ShowAds");
-		plyr = GameObject.FindGameObjectWithTag("Player");
-		plyr.GetComponent<Rigidbody>().isKinematic = true;
+		player = GameObject.FindGameObjectWithTag("Player");
+		player.GetComponent<Rigidbody>().isKinematic = true;
 		levelScript = GameObject.FindGameObjectWithTag ("finishline"); //flag
 		levelScript.SetActive(false);
 	
@@ -87,8 +85,8 @@ public class Game_UI_Controller : MonoBehaviour {
 	public void resumeGame(){ //play button
 	}
 	public void playGame(){ //play button
-		plyr = GameObject.FindGameObjectWithTag("Player");
-		plyr.GetComponent<Rigidbody>().isKinematic = false;
+		player = GameObject.FindGameObjectWithTag("Player");
+		player.GetComponent<Rigidbody>().isKinematic = false;
 		levelScript.SetActive(true);
 	}
 }
