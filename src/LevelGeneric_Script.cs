@@ -19,7 +19,7 @@ public class LevelGeneric_Script : MonoBehaviour {
 	public RCC_Camera rccCamera;
 	public Camera_LookAt_Script camLookAt;
 	
-	Arrow_Script arr;//Also called target
+	Arrow_Script arrow;//Also called target
 	
 	public Game_UI_Controller uiControl;
 	
@@ -29,12 +29,12 @@ public class LevelGeneric_Script : MonoBehaviour {
 	public Text timerText;
 	AudioSource cpSound;
 	bool gameOver;
-	int i;
+	int checkPointNo;
 	public float[] timeLeft;
 	int truckNO;
 	
 	GameObject go;
-	float remaingTime;
+	float remainingTime;
 	float totalTime;
 	
 	void Awake()
@@ -60,8 +60,8 @@ public class LevelGeneric_Script : MonoBehaviour {
 		
 		cpSound = GetComponent<AudioSource>();
 		gameOver = false;
-		arr = GameObject.FindGameObjectWithTag("arrow").GetComponent<Arrow_Script>();
-		i=0;
+		arrow = GameObject.FindGameObjectWithTag("arrow").GetComponent<Arrow_Script>();
+		checkPointNo=0;
 		CalculateTotalTime();
 	}
 	
@@ -69,26 +69,26 @@ public class LevelGeneric_Script : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only "carbody" colliders count, and i stops at CheckPoints.Length, so hits after the last
-	/// checkpoint are ignored. After advancing, this trigger jumps to the next checkpoint's pose.
+	/// Only "carbody" colliders count, and checkPointNo stops at CheckPoints.Length, so hits after the
+	/// last checkpoint are ignored. After advancing, this trigger jumps to the next checkpoint's pose.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
     {
-		if(other.tag == "carbody" && i < CheckPoints.Length)
+		if(other.tag == "carbody" && checkPointNo < CheckPoints.Length)
         {
-			CheckPoints[i].SetActive(false);
-			i += 1;
-			if(i >= CheckPoints.Length)
+			CheckPoints[checkPointNo].SetActive(false);
+			checkPointNo += 1;
+			if(checkPointNo >= CheckPoints.Length)
             {
 				GameEnd();
 			}
 			else
             {
 				cpSound.Play();
-				CheckPoints[i].SetActive(true);
-				arr.UpdateTarget();
-				transform.position = CheckPoints[i].transform.position;
-				transform.rotation = CheckPoints[i].transform.rotation;
+				CheckPoints[checkPointNo].SetActive(true);
+				arrow.UpdateTarget();
+				transform.position = CheckPoints[checkPointNo].transform.position;
+				transform.rotation = CheckPoints[checkPointNo].transform.rotation;
 			}
 		}
 	}
@@ -106,18 +106,18 @@ public class LevelGeneric_Script : MonoBehaviour {
         {
 			// Only the current checkpoint's entry counts down, so timeLeft needs one entry per
 			// checkpoint.
-			if (timeLeft[i] > 0)
+			if (timeLeft[checkPointNo] > 0)
             {
-				timeLeft[i] -= Time.deltaTime;
+				timeLeft[checkPointNo] -= Time.deltaTime;
 				
 				// E.g. 125.4 s shows as "2:5". Seconds are rounded and not zero-padded.
-				string minutes = ((int)timeLeft[i]/60).ToString();
+				string minutes = ((int)timeLeft[checkPointNo]/60).ToString();
 				
-				string seconds = (timeLeft[i]%60).ToString("f0");
+				string seconds = (timeLeft[checkPointNo]%60).ToString("f0");
 				
 				timerText.text = minutes + ":" + seconds;
 			}
-			else if( timeLeft[i] < 0)
+			else if( timeLeft[checkPointNo] < 0)
             {
 				TimeOver();
 			}
@@ -139,10 +139,9 @@ public class LevelGeneric_Script : MonoBehaviour {
 			Destroy(GameObject.FindGameObjectWithTag("Player"));
 			
 			
-			string str1 = "COMPLETEDLEVEL" +levelNo;
 			// Level_Selection_Script only checks whether this key exists; the stored 0 is not
 			// read.
-			PlayerPrefs.SetInt(str1, 0);
+			PlayerPrefs.SetInt("COMPLETEDLEVEL" +levelNo, 0);
 			// Sums the unspent seconds of every checkpoint, so time saved on earlier checkpoints
 			// also counts toward the reward.
 			CalculateRemainingTime();
@@ -169,10 +168,10 @@ public class LevelGeneric_Script : MonoBehaviour {
 	
 	void CalculateRemainingTime()
     {
-		remaingTime = 0;
+		remainingTime = 0;
 		for(int i = 0; i < timeLeft.Length; i++)
         {
-			remaingTime += timeLeft[i];
+			remainingTime += timeLeft[i];
 		}
 	}
 	
@@ -188,7 +187,7 @@ public class LevelGeneric_Script : MonoBehaviour {
 	public int GiveRewards()
     {
 		// Truncated to int. E.g. 30 of 120 s left on level 2: 0.25 * 500 * 3 = 375 coins.
-		return (int)((remaingTime / totalTime) * 500 * (levelNo +1));
+		return (int)((remainingTime / totalTime) * 500 * (levelNo +1));
 	}
 
 }
