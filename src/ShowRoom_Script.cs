@@ -21,7 +21,7 @@ public class ShowRoom_Script : MonoBehaviour {
 	public int[] amunation;
 	
 	//prefix for car id on which is bought
-	string strBgt = "bought";
+	string boughtPrefix = "bought";
 	
 	
 	//Lock Button
@@ -34,10 +34,10 @@ public class ShowRoom_Script : MonoBehaviour {
 	public Text TankPrice;
 	
 	//define the length of the akays
-	int i;
+	int truckCount;
 	
 	//use as an index for arra to show the i-th vehicle in the Selection panel
-	int j;
+	int truckNO;
 	
 	//The active vehicle
 	GameObject go;
@@ -54,13 +54,13 @@ public class ShowRoom_Script : MonoBehaviour {
 	void OnEnable()
 	{
 		
-		strBgt = "bought";
+		boughtPrefix = "bought";
 		
 		
 		// Caches the vehicle count; price needs at least this many entries.
-		i = Trucks.Length;
+		truckCount = Trucks.Length;
 		
-		j = -1; //because when it starts it increments then show 0th appears
+		truckNO = -1; //because when it starts it increments then show 0th appears
 		
 		
 		
@@ -72,17 +72,17 @@ public class ShowRoom_Script : MonoBehaviour {
 	public void NextButton()
 	{
 		removeTank ();
-		j = j + 1;
+		truckNO = truckNO + 1;
 		
 		// Wraps past the last vehicle back to 0. PreviosButton wraps -1 to the last vehicle.
-		if(j == i)
+		if(truckNO == truckCount)
 		{
-			j = 0;
+			truckNO = 0;
 		}
 		
 		
-		// Give the price of Gameobject at j
-		TankPrice.text = "Unlock this Vehicle for " + price [j];
+		// Give the price of Gameobject at truckNO
+		TankPrice.text = "Unlock this Vehicle for " + price [truckNO];
 		
 		
 		//check if locked or not
@@ -110,11 +110,11 @@ public class ShowRoom_Script : MonoBehaviour {
 		}
 		
 		
-		Trucks [j].SetActive (true);
+		Trucks [truckNO].SetActive (true);
 		
 		
-		//saving the Gameobject at j in playerspref so that will be load at the game scene
-		PlayerPrefs.SetInt("TRUCKNO",j);
+		//saving the Gameobject at truckNO in playerspref so that will be load at the game scene
+		PlayerPrefs.SetInt("TRUCKNO",truckNO);
 		
 	}
 	
@@ -122,16 +122,16 @@ public class ShowRoom_Script : MonoBehaviour {
 	public void PreviosButton()
 	{
 		removeTank ();
-		j = j - 1;
+		truckNO = truckNO - 1;
 		
-		if(j == -1)
+		if(truckNO == -1)
 		{
-			j = i -1;
+			truckNO = truckCount -1;
 		}
 		
 		
-		// Give the price of Gameobject at j
-		TankPrice.text = "Unlock this Vehicle for " + price [j];
+		// Give the price of Gameobject at truckNO
+		TankPrice.text = "Unlock this Vehicle for " + price [truckNO];
 		
 		
 		//check if locked or not
@@ -159,11 +159,11 @@ public class ShowRoom_Script : MonoBehaviour {
 		}
 		
 		
-		Trucks [j].SetActive (true);
+		Trucks [truckNO].SetActive (true);
 		
 		
-		//saving the Gameobject at j in playerspref so that will be load at the game scene
-		PlayerPrefs.SetInt("TRUCKNO",j);
+		//saving the Gameobject at truckNO in playerspref so that will be load at the game scene
+		PlayerPrefs.SetInt("TRUCKNO",truckNO);
 		
 		
 	}
@@ -171,16 +171,15 @@ public class ShowRoom_Script : MonoBehaviour {
 	public void buyButton()
 	{
 		
-		int a = PlayerPrefs.GetInt ("COINS");
+		int coins = PlayerPrefs.GetInt ("COINS");
 		
 		// Buys only when the saved coins cover the price. E.g. 1000 coins and a price of 600
-		// leaves 400 and sets bought+j to 1.
-		if (a >= price [j])
+		// leaves 400 and sets bought+truckNO to 1.
+		if (coins >= price [truckNO])
         {
-			a -= price [j];
-			PlayerPrefs.SetInt ("COINS", a);
-			string str1 = strBgt + j;
-			PlayerPrefs.SetInt (str1, 1);
+			coins -= price [truckNO];
+			PlayerPrefs.SetInt ("COINS", coins);
+			PlayerPrefs.SetInt (boughtPrefix + truckNO, 1);
 			
 			PlayButton.SetActive (true);
 			LockButton.SetActive (false);
@@ -196,11 +195,9 @@ public class ShowRoom_Script : MonoBehaviour {
 	//for unlocking
 	bool isLock()
 	{
-		// A vehicle counts as bought when the key bought+j exists, e.g. "bought2"; the stored
+		// A vehicle counts as bought when the key bought+truckNO exists, e.g. "bought2"; the stored
 		// value is not read.
-		string str1 = strBgt + j;
-		
-		if (PlayerPrefs.HasKey(str1))
+		if (PlayerPrefs.HasKey(boughtPrefix + truckNO))
         {
 			return false;
 		}
