@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class Ui_Controller : MonoBehaviour {
 	
-	public GameObject[] panels; // 0 = in game, 1 = time over, 2 = won, 3 = lost, 4 = pause
+	public GameObject[] panels; // 0 = menu, 1 = showroom, 2 = levels, 3 = warning, 4 = loading, 5 = quit
 	
 	
 	public Text coinstext;
@@ -21,8 +21,7 @@ public class Ui_Controller : MonoBehaviour {
 		// so later visits start at the menu.
 		if (PlayerPrefs.HasKey ("NEXT"))
         {
-			int j = PlayerPrefs.GetInt ("NEXT"); 
-			if (j == 1) {
+			if (PlayerPrefs.GetInt ("NEXT") == 1) {
 				
 				panels [2].SetActive (true);
 				panels [0].SetActive (false);
