@@ -53,10 +53,10 @@ public class Level_Selection_Script : MonoBehaviour {
 		}
 	}
 	
-	public void SelectLevel(int a)
+	public void SelectLevel(int level)
 	{
 		// Stores the chosen level index under LEVEL for the play scene.
-		PlayerPrefs.SetInt("LEVEL", a);
+		PlayerPrefs.SetInt("LEVEL", level);
 	}
 	
 }
